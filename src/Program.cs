@@ -17,16 +17,16 @@ namespace EncripterCall
             try
             {
                 string localPath = System.Reflection.Assembly.GetExecutingAssembly().Location.ToString();
-                // Cuts the assembly path at its last backslash to get its folder, so this assumes
+                // Cuts the assembly path at its last directory separator to get its folder, so it works with Unix as well as
                 // Windows-style separators.
-                FilesPath = localPath.Substring(0, localPath.LastIndexOf(@"\"));
+                FilesPath = localPath.Substring(0, localPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                 Files = System.IO.Directory.GetFiles(FilesPath);
 
                 foreach (string File in Files)
                 {
-                    string[] CountFiles = System.Text.RegularExpressions.Regex.Split(File, @"\\");
+                    string[] CountFiles = System.Text.RegularExpressions.Regex.Split(File, @"[\\/]");
                     int Count = CountFiles.Length-1;
-                    string Filename = System.Text.RegularExpressions.Regex.Split(File, @"\\")[Count];
+                    string Filename = System.Text.RegularExpressions.Regex.Split(File, @"[\\/]")[Count];
                     // Compares only the file name, ignoring case.
                     if (@"ENCRIPTACION.BAT".Equals(Filename, StringComparison.InvariantCultureIgnoreCase))
                     {
